@@ -111,6 +111,7 @@ public class mainmenu : MonoBehaviour
                 if (Screen2.activeInHierarchy || Screen2N.activeInHierarchy)
                 {
                     Screen2.SetActive(false);
+                    Screen2N.SetActive(false);
                     Screen1.SetActive(true);
                     audio.PlayOneShot(buttonpress);
                     Animation1.text = "AREA IS HEAVILY SECURED BY SMART SNIPERS & GUARDS, INFILTRATE COMPOUND TO GET INFORMATION FROM THE SERVER COMPUTER ABOUT DR. ROBERT'S LOCATION.";
