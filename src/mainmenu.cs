@@ -308,8 +308,8 @@ public class mainmenu : MonoBehaviour
 	//Objective 2
 	public void button2selected()
 	{
-		// Objective 2 can be picked only at levels 2 and 3. Any other value, 4 and 5 included,
-		// just shows both lock overlays and plays no sound.
+		// Objective 2 can be picked from level 2 on. Lower values just show both lock overlays and
+		// play no sound.
 		if(PlayerPrefs.GetInt("UnlockedLevel") == 2)
 					{
 						Objective2Selected.SetActive(true);
@@ -322,7 +322,7 @@ public class mainmenu : MonoBehaviour
 						Objective3Locked.SetActive(true);
 						PlaySoundMenu.instance.PlayButtonSound();
 						}
-						else if(PlayerPrefs.GetInt("UnlockedLevel") == 3)
+						else if(PlayerPrefs.GetInt("UnlockedLevel") >= 3)
 					{
 						Objective2Selected.SetActive(true);
 						Obj1.SetActive(true);
@@ -354,8 +354,7 @@ public class mainmenu : MonoBehaviour
 	//Individual Paper
 	public void select1()
 	{
-		// At levels other than 2 and 3, objective 1 is still selected, but both lock overlays are
-		// shown.
+		// At levels below 2, objective 1 is still selected, but both lock overlays are shown.
 		if(PlayerPrefs.GetInt("UnlockedLevel") == 2)
 					{
 						Objective1Selected.SetActive(true);
@@ -368,7 +367,7 @@ public class mainmenu : MonoBehaviour
 						Objective3Locked.SetActive(true);
 						PlaySoundMenu.instance.PlayButtonSound();
 						}
-						else if(PlayerPrefs.GetInt("UnlockedLevel") == 3)
+						else if(PlayerPrefs.GetInt("UnlockedLevel") >= 3)
 					{
 						Objective1Selected.SetActive(true);
 						Obj2.SetActive(true);
@@ -449,7 +448,7 @@ public class mainmenu : MonoBehaviour
 						Objective3Locked.SetActive(true);
 						PlaySoundMenu.instance.PlayButtonSound();
 						}
-						else if(PlayerPrefs.GetInt("UnlockedLevel") == 3)
+						else if(PlayerPrefs.GetInt("UnlockedLevel") >= 3)
 					{
 						Objective2Selected.SetActive(true);
 						Obj1.SetActive(true);
@@ -468,9 +467,9 @@ public class mainmenu : MonoBehaviour
 	}
 	public void select3()
 	{
-		// Objective 3 can be picked only at level 3. Other levels show both lock overlays and play
+		// Objective 3 can be picked from level 3 on. Lower levels show both lock overlays and play
 		// no sound.
-		if(PlayerPrefs.GetInt("UnlockedLevel") == 3)
+		if(PlayerPrefs.GetInt("UnlockedLevel") >= 3)
 		{
 				Objective3Selected.SetActive(true);
 				Obj1.SetActive(true);
@@ -553,6 +552,8 @@ public class mainmenu : MonoBehaviour
 
     {
         QuitScreen.SetActive(false);
+        Screen1.SetActive(true);
+        quit = false;
     
     }
 
@@ -568,6 +569,7 @@ public class mainmenu : MonoBehaviour
 {
     QuitScreen.SetActive(false);
     Screen1.SetActive(true);
+    quit = false;
     // This hides the banner and large native ad that quitads shows.
     AdsManager.Instance.hideBanner();
     AdsManager.Instance.HideLargeNative();

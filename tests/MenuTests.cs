@@ -91,27 +91,28 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData("button1selected", 1)]
-	[InlineData("button2selected", 2)]
-	[InlineData("button3selected", 3)]
-	[InlineData("select1", 1)]
-	[InlineData("select2", 2)]
-	[InlineData("select3", 3)]
-	public void PickObjective_SelectsOneAtLevel3(string press, int picked)
+	[InlineData("button1selected", 1, 3)]
+	[InlineData("button2selected", 2, 4)]
+	[InlineData("button3selected", 3, 3)]
+	[InlineData("select1", 1, 5)]
+	[InlineData("select2", 2, 3)]
+	[InlineData("select3", 3, 4)]
+	public void PickObjective_SelectsOneFromLevel3(string press, int picked, int level)
 	{
-		PlayerPrefs.SetInt("UnlockedLevel", 3);
+		PlayerPrefs.SetInt("UnlockedLevel", level);
 		string output = Run("playscreen1\nbutton3selected\n" + press);
 		for (int i = 1; i <= 3; i++)
 		{
 			Assert.Equal(i == picked, Shown("Objective" + i + "Selected"));
 			Assert.Equal(i != picked, Shown("Obj" + i));
 		}
+		Assert.False(Shown("Objective2Locked") || Shown("Objective3Locked"));
 		Assert.Equal(3, Count(output, "PlayOneShot buttonpress"));
 	}
 
 	[Theory]
 	[InlineData(1, "button2selected")]
-	[InlineData(4, "select2")]
+	[InlineData(1, "select2")]
 	[InlineData(2, "select3")]
 	public void PickObjective_LockedOneStaysUnpicked(int level, string press)
 	{
@@ -190,6 +191,9 @@ public class MenuTests
 
 		Run("Escape\nclosequit");
 		Assert.False(Shown("QuitScreen"));
+		Assert.True(Shown("Screen1"));
+		Run("Escape\nclosequit\nEscape");
+		Assert.True(Shown("QuitScreen"));
 
 		output = Run("yesquit\nplayscreen");
 		Assert.Equal(1, Count(output, "Quit"));
