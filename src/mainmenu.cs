@@ -1,5 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween;
 using UnityEngine.UI;
 
 public class mainmenu : MonoBehaviour

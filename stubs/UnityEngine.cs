@@ -275,6 +275,3 @@ namespace UnityEngine.UI
 		}
 	}
 }
-
-// Stand-in for the HOTween tween library: the menu names it but calls nothing of it.
-namespace Holoville.HOTween { }
