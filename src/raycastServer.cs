@@ -16,13 +16,13 @@ public class raycastServer : MonoBehaviour {
  
      void FixedUpdate()
     {
-         Vector3 fwd = transform.TransformDirection(Vector3.back);
-         Debug.DrawRay(transform.position, fwd, Color.red);
+         Vector3 back = transform.TransformDirection(Vector3.back);
+         Debug.DrawRay(transform.position, back, Color.red);
          RaycastHit hit;
  
          // Only a first hit tagged Player shows the button. A hit on anything else leaves it
          // unchanged, and only a miss hides it.
-         if (Physics.Raycast(transform.position, fwd, out hit,2f))  // Raycast back a distance of 2.0f
+         if (Physics.Raycast(transform.position, back, out hit,2f))  // Raycast back a distance of 2.0f
          {
              print(hit.transform.gameObject.tag);
  
